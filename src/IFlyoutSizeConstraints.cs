@@ -1,0 +1,17 @@
+using W = System.Drawing;
+namespace TaskbarDock.API
+{
+    /// <summary>
+    /// Indicates to the flyout control that the sized of this flyout must be constrained by...
+    /// ... the minimum and maximum sizes specified by this wrapper
+    /// </summary>
+    public interface IFlyoutSizeConstraints
+    {
+        /// <summary>
+        /// A zero dimension places no limit on that axis.
+        /// </summary>
+        W.Size MinimumSize { get; }
+        W.Size MaximumSize { get; }
+
+    }
+}
