@@ -51,7 +51,7 @@ namespace TaskbarDock.API.FlyoutServices
             {
                 // Dropping SC_CLOSE blocks Alt+F4 and the system-menu Close. IFlyout.Close still
                 // closes the form directly.
-                case Win32.WM_SYSCOMMAND:
+                case (int)Win32.WM.WM_SYSCOMMAND:
                     // Filter system command message; SC_CLOSE=61536
                     switch ((int)m.WParam)
                     {
@@ -138,9 +138,9 @@ namespace TaskbarDock.API.FlyoutServices
                 // ShowWindow with SW_SHOWNOACTIVATE shows the form without taking focus. The
                 // Visible assignment afterwards keeps the WinForms state in step.
                 if (value)
-                    Win32.ShowWindow(this.Handle, (int)Win32.ShowWindowCommands.SW_SHOWNOACTIVATE);
+                    Win32.ShowWindow(this.Handle, (int)Win32.SW.SW_SHOWNOACTIVATE);
                 else
-                    Win32.ShowWindow(this.Handle, (int)Win32.ShowWindowCommands.SW_HIDE);
+                    Win32.ShowWindow(this.Handle, (int)Win32.SW.SW_HIDE);
                 this.Visible = value;
             }
         }
@@ -162,6 +162,6 @@ namespace TaskbarDock.API.FlyoutServices
         void IFlyout.Close() { Close(); }
         void IFlyout.Activate() { Activate(); }
         double IFlyout.Opacity { get { return Opacity; } set { Opacity = value; } }
-        Rectangle IFlyout.Bounds { set { Bounds = value; } }
+        Rectangle IFlyout.Bounds { get { return Bounds; } set { Bounds = value; } }
     }
 }

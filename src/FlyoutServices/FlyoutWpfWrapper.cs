@@ -45,7 +45,7 @@ namespace TaskbarDock.API.FlyoutServices
             {
                 // WindowInteropHelper returns a zero handle until the native window exists, so the
                 // style fix is deferred to SourceInitialized.
-                Window.SourceInitialized += delegate(object sender, EventArgs args) { if (((IFlyout)this).WindowHandle != IntPtr.Zero) Utils.Wrappers.FixWindowStyles(Window); }; // Reinitalize window if it was not initalized at this point.
+                Window.SourceInitialized += delegate(object sender, EventArgs args) { if (((IFlyout)this).WindowHandle != IntPtr.Zero) Wrappers.FixWindowStyles(Window); }; // Reinitalize window if it was not initalized at this point.
             }
             else
             {

@@ -141,7 +141,7 @@ namespace TaskbarDock.API.FlyoutServices
             int iExclude = Win32.TRUE;
             // Excludes the window from desktop peek. The 4 is the byte size of the int being
             // passed.
-            Win32.DwmSetWindowAttribute(hwnd, Win32.DWM_EXCLUDED_FROM_PEEK, ref iExclude, 4);
+            Win32.DwmSetWindowAttribute(hwnd, (int)Win32.DWMWINDOWATTRIBUTE.DWMWA_EXCLUDED_FROM_PEEK, ref iExclude, 4);
         }
 
         #endregion

@@ -32,6 +32,7 @@ namespace TaskbarDock.API.Utils
         public const uint GWL_EXSTYLE = unchecked((uint)(-20));
         
         public static int WM_USER = 0x400;
+        public const int TRUE = 1;
         /// <summary>
         /// Posting to this handle sends the message to every top-level window.
         /// </summary>
