@@ -43,5 +43,17 @@ namespace TaskbarDock.API.Tests
             flyout.Close();
             Assert.True(closed);
         }
+
+        [Fact]
+        public void FromWindowWrapsAFormThatIsNotAFlyout()
+        {
+            Form form = new Form();
+            IFlyout flyout = (IFlyout)typeof(Wrappers).Assembly.GetType("TaskbarDock.API.FlyoutServices.FlyoutFormWrapper")
+                .GetMethod("FromWindow").Invoke(null, new object[] { form });
+
+            flyout.Bounds = new Rectangle(10, 20, 200, 100);
+            Assert.Equal(new Rectangle(10, 20, 200, 100), form.Bounds);
+            form.Dispose();
+        }
     }
 }

@@ -56,9 +56,8 @@ namespace TaskbarDock.API.FlyoutServices
         /// <returns></returns>
         public static IFlyout FromWindow(Form Form)
         {
-            // This cast throws InvalidCastException unless the form itself implements IFlyout. It
-            // does not wrap the form.
-            return (IFlyout)Form;
+            // A form that implements IFlyout itself is returned as it is; any other form is wrapped.
+            return Form is IFlyout ? (IFlyout)Form : new FlyoutFormWrapper(Form);
         }
 
         Size IFlyout.RequestedSize { get { return _RequestedSize; } }
