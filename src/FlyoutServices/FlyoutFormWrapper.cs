@@ -14,13 +14,11 @@ namespace TaskbarDock.API.FlyoutServices
         public event IsActiveUpdatedHandler IsActiveUpdated;
 
         /// <summary>
-        /// RequestHandler is always null at the check, so the handler is attached exactly once. Its
-        /// only job is to record the last requested size.
+        /// The handler attached here only records the last requested size.
         /// </summary>
         public FlyoutFormWrapper(Form Form)
         {
             _RequestedSize = Size.Empty;
-            FlyoutSizeChangeRequest RequestHandler = null;
 
             this._Form = Form;
 
@@ -30,11 +28,10 @@ namespace TaskbarDock.API.FlyoutServices
             this.Form.StartPosition = FormStartPosition.Manual;
             this.Form.FormBorderStyle = FormBorderStyle.None;
 
-            if (RequestHandler == null) RequestHandler = delegate(IFlyout Sender, Size NewSize)
+            SizeChangeRequest += delegate(IFlyout Sender, Size NewSize)
             {
                 _RequestedSize = NewSize;
             };
-            SizeChangeRequest += RequestHandler;
         }
 
         IFlyout IFlyoutWrapper.RootFlyout { get { return this; } }
