@@ -111,7 +111,7 @@ namespace TaskbarDock.API.FlyoutServices
                 // Windows that implement IFlyoutManualBoundsSetting position themselves. The
                 // position is handed to them unchanged.
                 if (this is IFlyoutManualBoundsSetting)
-                    ((IFlyoutManualBoundsSetting)this).SetBounds(new Rectangle(value.Location, value.Size));
+                    ((IFlyoutManualBoundsSetting)this).SetBounds(value);
                 else
                 {
                     // Shrinking comes before moving and growing comes after, so the window never

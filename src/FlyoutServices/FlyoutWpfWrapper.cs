@@ -118,7 +118,7 @@ namespace TaskbarDock.API.FlyoutServices
                     // A window that positions itself gets the whole rectangle in one call instead
                     // of four property writes.
                     if(this.Window is IFlyoutManualBoundsSetting)
-                        (this.Window as IFlyoutManualBoundsSetting).SetBounds(new System.Drawing.Rectangle(value.Location, value.Size));
+                        (this.Window as IFlyoutManualBoundsSetting).SetBounds(value);
                     else
                     {
                         // Each setter runs only on a real change, so unchanged edges raise no
