@@ -8,7 +8,7 @@ namespace TaskbarDock.API.FlyoutServices
 {
     public class FlyoutForm : System.Windows.Forms.Form, IFlyout, IFlyoutInitalizable, IFlyoutBorderInteractivity
     {
-        private const int SC_CLOSE = 0xF060;
+        private const int SC_CLOSE = (int)Win32.SC.SC_CLOSE;
 
         public FlyoutForm()
         {

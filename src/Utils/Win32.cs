@@ -10,10 +10,7 @@ namespace TaskbarDock.API.Utils
     /// </summary>
     internal class Win32
     {
-        /// <summary>
-        /// Decimal 70 is 0x46, the same value as WM.WM_WINDOWPOSCHANGING below.
-        /// </summary>
-        public const int WM_WINDOWPOSCHANGING = 70;
+        public const int WM_WINDOWPOSCHANGING = (int)WM.WM_WINDOWPOSCHANGING;
         public const uint WS_CLIPCHILDREN = 0x2000000;
         public const uint WS_CLIPSIBLINGS = 0x04000000;
         public const uint WS_EX_TRANSPARENT = 0x20;
@@ -31,7 +28,7 @@ namespace TaskbarDock.API.Utils
         public const uint GWL_STYLE = unchecked((uint)(-16));
         public const uint GWL_EXSTYLE = unchecked((uint)(-20));
         
-        public static int WM_USER = 0x400;
+        public static int WM_USER = (int)WM.WM_USER;
         public const int TRUE = 1;
         /// <summary>
         /// Posting to this handle sends the message to every top-level window.
