@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using B = System.Drawing;
 
 namespace TaskbarDock.API
 {

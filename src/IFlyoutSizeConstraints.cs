@@ -1,4 +1,4 @@
-using W = System.Drawing;
+using Drawing = System.Drawing;
 namespace TaskbarDock.API
 {
     /// <summary>
@@ -10,8 +10,8 @@ namespace TaskbarDock.API
         /// <summary>
         /// A zero dimension places no limit on that axis.
         /// </summary>
-        W.Size MinimumSize { get; }
-        W.Size MaximumSize { get; }
+        Drawing.Size MinimumSize { get; }
+        Drawing.Size MaximumSize { get; }
 
     }
 }
