@@ -19,19 +19,15 @@ namespace TaskbarDock.API
         }
 
         /// <summary>
-        /// Reading BaseStream back out of the writer is what gives access to the bytes that were
-        /// written. The UTF-8 decode may keep a leading BOM character in the returned string.
+        /// The UTF-8 decode may keep a leading BOM character in the returned string.
         /// </summary>
         public static string SeralizeToString(object obj)
         {
-            string xmlString = null;
             MemoryStream memoryStream = new MemoryStream();
             XmlSerializer xs = new XmlSerializer(obj.GetType());
             XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.UTF8);
             xs.Serialize(xmlTextWriter, obj);
-            memoryStream = (MemoryStream)xmlTextWriter.BaseStream;
-            xmlString = new UTF8Encoding().GetString(memoryStream.ToArray());
-            return xmlString;
+            return new UTF8Encoding().GetString(memoryStream.ToArray());
         }
 
         /// <summary>
