@@ -154,7 +154,7 @@ namespace TaskbarDock.API.FlyoutServices
         }
 
         /// <summary>
-        /// Not used in the code shown.
+        /// Not used by this class.
         /// </summary>
         private static Action EmptyDelegate = delegate() { };
 
